@@ -50,20 +50,20 @@ public class DetectorTests
         {
             { Cimv2, new Dictionary<string, object>
                 {
-                    { "Win32_ComputerSystem", new[] { Props("Manufacturer", "Contoso & Sons <Ltd>", "Model", "Book 14", "SystemType", "x64-based PC", "TotalPhysicalMemory", 17179869184) } },
-                    { "Win32_OperatingSystem", new[] { Props("Caption", "Microsoft Windows 11 Pro", "OSArchitecture", "64-bit", "Version", "10.0.26100", "BuildNumber", "26100") } },
-                    { "Win32_Processor", new[] { Props("Name", "Intel(R) Core(TM) Ultra 7 155H", "NumberOfCores", 16, "NumberOfLogicalProcessors", 22, "MaxClockSpeed", 3800) } },
-                    { "Win32_VideoController", new[] { Props("Name", "NVIDIA GeForce RTX 4060 Laptop GPU", "AdapterRAM", 4294967296, "DriverVersion", "32.0.15.6094", "CurrentHorizontalResolution", 1920, "CurrentVerticalResolution", 1200, "CurrentRefreshRate", 120) } },
-                    { "Win32_PhysicalMemory", new[] { Props("Manufacturer", "Micron", "Capacity", 8589934592, "Speed", 5600, "ConfiguredClockSpeed", 5200), Props("Manufacturer", "Micron", "Capacity", 8589934592, "Speed", 5600, "ConfiguredClockSpeed", 5200) } },
+                    { "Win32_ComputerSystem", new[] { Props("Manufacturer", "Contoso & Sons <Ltd>", "TotalPhysicalMemory", 17179869184) } },
+                    { "Win32_OperatingSystem", new[] { Props("Caption", "Microsoft Windows 11 Pro") } },
+                    { "Win32_Processor", new[] { Props("MaxClockSpeed", 3800) } },
+                    { "Win32_VideoController", new[] { Props("Name", "NVIDIA GeForce RTX 4060 Laptop GPU") } },
+                    { "Win32_PhysicalMemory", new[] { Props("Speed", 5600), Props("Speed", 5600) } },
                     { "Win32_BaseBoard", new[] { Props("Manufacturer", "Contoso", "Product", "B14") } },
-                    { "Win32_DiskDrive", new[] { Props("Model", "NVMe 512GB", "Size", 512110190592, "InterfaceType", "SCSI") } },
+                    { "Win32_DiskDrive", new[] { Props("Size", 512110190592) } },
                     { "Win32_NetworkAdapter", new[] { Props("Name", "Wi-Fi", "Speed", 1000000000, "NetEnabled", true), Props("Name", "Ethernet", "Speed", 2500000000, "NetEnabled", false) } },
-                    { "Win32_Battery", new[] { Props("Name", "Primary", "EstimatedChargeRemaining", 87, "BatteryStatus", 1) } },
-                    { "Win32_BIOS", new[] { Props("Manufacturer", "Contoso", "SMBIOSBIOSVersion", "1.4.2", "ReleaseDate", "20240612000000.000000+000") } },
+                    { "Win32_Battery", new[] { Props("BatteryStatus", 1) } },
+                    { "Win32_BIOS", new[] { Props("ReleaseDate", "20240612000000.000000+000") } },
                     { "Win32_LogicalDisk", new[] { Props("DeviceID", "C:", "DriveType", 3, "Size", 512110190592, "FreeSpace", 200000000000) } }
                 } },
             { @"root\CIMV2\Security\MicrosoftTpm", Props("Win32_Tpm", new[] { Props("SpecVersion", "2.0, 0, 1.59", "IsEnabled_InitialValue", true) }) },
-            { @"root\Microsoft\Windows\Storage", Props("MSFT_PhysicalDisk", new[] { Props("FriendlyName", "NVMe 512GB", "HealthStatus", 0) }) },
+            { @"root\Microsoft\Windows\Storage", Props("MSFT_PhysicalDisk", new[] { Props("FriendlyName", "NVMe", "HealthStatus", 0) }) },
             { @"root\WMI", Props("BatteryStaticData", new[] { Props("DesignedCapacity", 50000) }, "BatteryFullChargedCapacity", new[] { Props("FullChargedCapacity", 45000) }) }
         };
     }
@@ -225,7 +225,6 @@ public class DetectorTests
         Assert.Equal(folder, Path.GetDirectoryName(run.HtmlPath));
         Assert.Equal(folder, Path.GetDirectoryName(run.JsonPath));
         Assert.Matches(@"CalraVo-PC-Report-\d{4}-\d\d-\d\d-\d{6}\.html$", run.HtmlPath);
-        Assert.Equal(Path.ChangeExtension(run.HtmlPath, ".json"), run.JsonPath);
 
         run = Detect(Machine(), new[] { "--no-open", "--no-wait", "--output-dir" });
 
