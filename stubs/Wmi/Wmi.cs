@@ -14,7 +14,7 @@ namespace System.Management
     public class ManagementObjectSearcher : IDisposable
     {
         // SELECT * or SELECT P1, P2, FROM one class, with an optional WHERE Prop = value.
-        private static readonly Regex Wql = new Regex(@"^\s*SELECT\s+.+?\s+FROM\s+(\w+)(?:\s+WHERE\s+(\w+)\s*=\s*('[^']*'|""[^""]*""|\w+))?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex Wql = new Regex(@"^\s*SELECT\s+.+?\s+FROM\s+(\w+)(?:\s+WHERE\s+(\w+)\s*=\s*('[^']*'|""[^""]*""|\w+))?\s*$", RegexOptions.IgnoreCase);
         private readonly string scope;
         private readonly string query;
 
